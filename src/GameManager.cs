@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no state or behaviour; any object carrying it does nothing.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+
+
+}

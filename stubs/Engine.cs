@@ -96,7 +96,7 @@ namespace UnityEngine
         static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
         static bool Under(GameObject go, GameObject root) =>
-            root == null || go == root || (go.transform.parent != null && Under(go.transform.parent.gameObject, root));
+            root is null || ReferenceEquals(go, root) || (go.transform.parent is not null && Under(go.transform.parent.gameObject, root));
 
         static void Broadcast(string message)
         {

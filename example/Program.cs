@@ -52,7 +52,7 @@ goatObject.AddComponent<CircleCollider2D>();
 goatObject.AddComponent<AudioSource>();
 var goatAnim = goatObject.AddComponent<SkeletonAnimation>();
 var goat = goatObject.AddComponent<AIGoat1>();
-goat.Baaah = player.bark;
+goat.Baaah = new[] { AudioClip.Create("baa1", 8820, 1, 44100, false), AudioClip.Create("baa2", 8820, 1, 44100, false) };
 goat.Partcle = Obj("Partcle");
 goat.Partcle.AddComponent<ParticleSystem>();
 goat.Partcle.AddComponent<AudioSource>();

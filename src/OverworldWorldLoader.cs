@@ -26,9 +26,8 @@ public class OverworldWorldLoader : MonoBehaviour
             print("WorldKey is worldTwoGlobal");
             break;
             case 3:
-            // World 3 reads the same key as world 2, so both show the same count.
-            worldKey = "worldTwoGlobal";
-            print("WorldKey is worldTwoGlobal");
+            worldKey = "worldThreeGlobal";
+            print("WorldKey is worldThreeGlobal");
             break;
         }
 

@@ -142,6 +142,7 @@ public class PauseMenu : MonoBehaviour
             EventSystem.current.SetSelectedGameObject(RestartButton.gameObject);
         }
 
+        confoff = true;
         ConfirmationGameObject.SetActive(false);
     }
 

@@ -53,7 +53,9 @@ namespace UnityEngine
         public static float SmoothStep(float from, float to, float t)
         {
             t = Clamp01(t);
-            return Lerp(from, to, t * t * (3 - 2 * t));
+            t = t * t * (3 - 2 * t);
+            // Weighting the ends gives to itself at t = 1 and from at t = 0.
+            return to * t + from * (1 - t);
         }
 
         /// <summary>

@@ -53,8 +53,6 @@ public class MenusTests : SceneTest
         Press(KeyCode.Escape);
         Assert.Equal((false, true), (menu.ConfirmationGameObject.activeSelf, menu.PauseGameObject.activeSelf));
         Assert.Equal(menu.QuitButton.gameObject, Selected);
-        Press(KeyCode.Escape);
-        Assert.Equal((1f, false), (Time.timeScale, menu.PauseGameObject.activeSelf));
         foreach (var opener in new[] { menu.QuitButton, menu.MenuButton, menu.LevelButton, menu.RestartButton })
         {
             Click(opener);
@@ -64,6 +62,8 @@ public class MenusTests : SceneTest
             Assert.False(menu.ConfirmationGameObject.activeSelf);
             Assert.Equal(opener.gameObject, Selected);
         }
+        Press(KeyCode.Escape);
+        Assert.Equal((1f, false), (Time.timeScale, menu.PauseGameObject.activeSelf));
     }
 
     [Fact]
@@ -152,7 +152,8 @@ public class MenusTests : SceneTest
     public void FadeInb_FadesTheSpriteInThenLoadsMenu()
     {
         var sprite = Obj<SpriteRenderer>("Fade");
-        sprite.gameObject.AddComponent<FadeInb>().duration = 1;
+        var fade = sprite.gameObject.AddComponent<FadeInb>();
+        (fade.min, fade.max, fade.duration) = (0.15f, 0.8f, 1);
         Seconds(0.5f);
         Assert.InRange(sprite.color.a, 0.1f, 0.9f);
         Assert.Equal("Level", Scene);
@@ -193,11 +194,13 @@ public class MenusTests : SceneTest
     public void WorldProgress_ShowsTheSavedCountAndSeedsAMissingKey()
     {
         PlayerPrefs.SetInt("worldTwoGlobal", 2);
-        var (two, one) = (Obj<OverworldWorldLoader>("Two"), Obj<OverworldWorldLoader>("One"));
+        PlayerPrefs.SetInt("worldThreeGlobal", 3);
+        var (two, one, three) = (Obj<OverworldWorldLoader>("Two"), Obj<OverworldWorldLoader>("One"), Obj<OverworldWorldLoader>("Three"));
         (two.worldToLoad, two.worldUiText) = (2, Obj<Text>("TwoText").gameObject);
         (one.worldToLoad, one.worldUiText) = (1, Obj<Text>("OneText").gameObject);
+        (three.worldToLoad, three.worldUiText) = (3, Obj<Text>("ThreeText").gameObject);
         Engine.Step();
-        Assert.Equal(("2 / 3 ", "0 / 3 "), (two.worldUiText.GetComponent<Text>().text, one.worldUiText.GetComponent<Text>().text));
+        Assert.Equal(("2 / 3 ", "0 / 3 ", "3 / 3 "), (two.worldUiText.GetComponent<Text>().text, one.worldUiText.GetComponent<Text>().text, three.worldUiText.GetComponent<Text>().text));
         Assert.True(PlayerPrefs.HasKey("worldOneGlobal"));
     }
 

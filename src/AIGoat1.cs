@@ -26,6 +26,8 @@ public class AIGoat1 : MonoBehaviour {
     public string textAddition;
 
     Rigidbody2D rB;
+    // The run in progress, so that a goatStopper or a new run can stop it.
+    IEnumerator runs;
 
     public GoatCompletion goalController;
 
@@ -114,7 +116,11 @@ public class AIGoat1 : MonoBehaviour {
         if (other.tag == "goatStopper")
         {
 
-            StopCoroutine(RunsAway());
+            if (runs != null)
+            {
+                StopCoroutine(runs);
+            }
+            IsRunning = 0;
 
 
             rB.velocity = new Vector3(0, 0, 0);
@@ -128,10 +134,14 @@ public class AIGoat1 : MonoBehaviour {
             StopCoroutine(RunsAway());
         }
 
-        // pushRight starts the run phase without changing velocity.
+        // pushRight starts the run phase without changing velocity, ending any run in progress.
         if (other.tag == "pushRight")
         {
-            StartCoroutine(RunsAway());
+            if (runs != null)
+            {
+                StopCoroutine(runs);
+            }
+            StartCoroutine(runs = RunsAway());
 
         }
 
@@ -277,7 +287,7 @@ public IEnumerator RunsAway()
                 this.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(-AmountPushed, 0);
                 try
                 {
-                    StartCoroutine(RunsAway());
+                    StartCoroutine(runs = RunsAway());
                 }
                 catch (System.Exception)
                 {
@@ -293,7 +303,7 @@ public IEnumerator RunsAway()
                 this.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(AmountPushed, 0);
                 try
                 {
-                    StartCoroutine(RunsAway());
+                    StartCoroutine(runs = RunsAway());
                 }
                 catch (System.Exception)
                 {

@@ -23,6 +23,7 @@ public class GoatCompletion : MonoBehaviour
 
     public string LevelToLoad;
     public GameObject gameVictory;
+    bool levelEnding;
 
     private void FixedUpdate()
     {
@@ -35,10 +36,10 @@ public class GoatCompletion : MonoBehaviour
             PlayerC.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
         }
 
-        // This check runs every physics step while the counts match, so a new StartLevelEnd
-        // coroutine is started each step until the scene loads.
-        if (goatsAtGoal == numOfGoats)
+        // The level end starts once, on the first physics step the counts match.
+        if (goatsAtGoal == numOfGoats && !levelEnding)
         {
+            levelEnding = true;
             StartCoroutine(StartLevelEnd());
         }
     }

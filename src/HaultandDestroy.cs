@@ -31,14 +31,14 @@ public class HaultandDestroy : MonoBehaviour
    }
 
    /// <summary>
-   /// Each entry starts its own lock; an earlier one can re-enable movement while a later one is
-   /// still waiting.
+   /// Each entry restarts the lock, ending an earlier one so it cannot re-enable movement early.
    /// </summary>
    private void OnTriggerEnter2D(Collider2D other)
    {
         if(other.tag == "Player")
         {
             player = other.gameObject;
+            StopAllCoroutines();
             StartCoroutine(Hault());
         }
    }

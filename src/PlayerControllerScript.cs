@@ -89,7 +89,7 @@ using UnityEngine.SceneManagement;
     void Awake()
         {
             skeletonAnim = SpineAnim.GetComponent<Spine.Unity.SkeletonAnimation>();
-            CurrentLevel = SceneManager.GetActiveScene().ToString();
+            CurrentLevel = SceneManager.GetActiveScene().name;
             rb = GetComponent<Rigidbody2D>();
             aS = GetComponent<AudioSource>();
             cC2D = GetComponent<CircleCollider2D>();
@@ -300,6 +300,8 @@ private void FixedUpdate() {
         public IEnumerator barkS() {
         
         CanBark = 0;
+        // Movement stays off for the bark, so the move line does not undo the stop below.
+        CanMove = false;
         if (swThrn != null)
         {
             swThrn.SwapThorn = !swThrn.SwapThorn;
@@ -354,13 +356,13 @@ private void FixedUpdate() {
     }
 
 /// <summary>
-/// Unlike PushTimer, this never unmutes back or clears isPushing; OnCollisionExit2D or FixedUpdate
-/// does that.
+/// Unlike PushTimer, this never mutes HayRoll back; OnCollisionExit2D or FixedUpdate does that.
 /// </summary>
 public IEnumerator PushRollTimer() {
                 isPushing = 1;
                 HayRoll.mute = false;
                 yield return new WaitForSeconds(PushSFX.length);
+                isPushing = 0;
     }
         
     void OnTriggerEnter2D(Collider2D other) {

@@ -8,24 +8,31 @@ using UnityEngine.SceneManagement;
 public class PresentationCheats : MonoBehaviour
 {
     public string[] LevelSkips;
+    // The copy kept across loads; one that a reloaded scene brings along is destroyed.
+    static PresentationCheats kept;
     private void Awake() {
+        if (kept != null) {
+            Destroy(gameObject);
+            return;
+        }
+        kept = this;
         DontDestroyOnLoad(gameObject);
     }
 
     private void Update() {
-        if (Input.GetKey(KeyCode.Home)){
+        if (Input.GetKeyDown(KeyCode.Home)){
                 SceneManager.LoadScene("MainMenu");
             }
-        if (Input.GetKey(KeyCode.U)){
+        if (Input.GetKeyDown(KeyCode.U)){
                 SceneManager.LoadScene(LevelSkips[0]);
             }
-        if (Input.GetKey(KeyCode.I)){
+        if (Input.GetKeyDown(KeyCode.I)){
                 SceneManager.LoadScene(LevelSkips[1]);
             }
-        if (Input.GetKey(KeyCode.O)){
+        if (Input.GetKeyDown(KeyCode.O)){
                 SceneManager.LoadScene(LevelSkips[2]);
             }
-            if (Input.GetKey(KeyCode.P)){
+            if (Input.GetKeyDown(KeyCode.P)){
                 SceneManager.LoadScene(LevelSkips[3]);
             }
     }

@@ -23,8 +23,7 @@ public class Tutorial : MonoBehaviour
     {
         // Values other than 1 or 2 leave the text unchanged.
         hasStarted = 0;
-        // The timer starts at Awake and is never reset, so a later switch to 2 fades from wherever
-        // t already is.
+        // The timer starts at Awake; the switch to 2 starts it again.
         startTime = Time.time;
         if(PlayerObj == null)
         {
@@ -48,17 +47,20 @@ public class Tutorial : MonoBehaviour
         if (hasStarted == 2)
         {
             float t = (Time.time - startTime) / duration;
-            // Once t passes 1 this returns minimum at once, so a late switch hides the text
-            // without a fade.
+            // Fades the text out over duration seconds from the switch.
             controlText.color = new Color(1, 1, 1, Mathf.SmoothStep(maximum, minimum, t));
         }
     }
 
     private void OnTriggerStay2D(Collider2D other)
     {
-        // Any frame the player overlaps this trigger switches to fade-out.
+        // Any frame the player overlaps this trigger switches to fade-out, timed from the first.
         if (other.gameObject.tag == "Player")
         {
+            if (hasStarted != 2)
+            {
+                startTime = Time.time;
+            }
             hasStarted = 2;
         }
     }

@@ -32,9 +32,10 @@ namespace UnityEngine
         static string pendingScene;
         internal static Scene activeScene = new Scene(null, -1);
 
-        /// <summary>Forgets every object, coroutine, pending destroy and load, and the static state.</summary>
+        /// <summary>Forgets every object (one still held reads as destroyed), coroutine, pending destroy and load, and the static state.</summary>
         public static void Reset()
         {
+            foreach (var go in objects.ToArray()) DestroyNow(go);
             objects.Clear();
             behaviours.Clear();
             routines.Clear();
@@ -198,6 +199,8 @@ namespace UnityEngine
         }
 
         internal static void StopCoroutine(IEnumerator body) => routines.RemoveAll(r => r.body == body);
+
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         internal static void StopCoroutinesUnder(GameObject root) =>
             routines.RemoveAll(r => r.owner.destroyed || Under(r.owner.gameObject, root));

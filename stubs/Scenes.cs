@@ -7,7 +7,6 @@ namespace UnityEngine.SceneManagement
         public string name { get; }
         public int buildIndex { get; }
         internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
-        public override string ToString() => name;
     }
 
     public static class SceneManager

@@ -243,12 +243,12 @@ public class DogAndLevelTests : SceneTest
         tutorial.controlText = Obj<SpriteRenderer>("Controls");
         tutorial.duration = 1;
         var player = Trigger("Player");
-        Engine.Step();
+        Seconds(1);
         Assert.Equal(1f, tutorial.controlText.color.a);
         tutorial.gameObject.SendMessage("OnTriggerStay2D", player);
-        Engine.Step();
-        Assert.InRange(tutorial.controlText.color.a, 0.5f, 0.999f);
-        Seconds(1);
+        Seconds(0.5f);
+        Assert.InRange(tutorial.controlText.color.a, 0.3f, 0.7f);
+        Seconds(0.5f);
         Assert.Equal(0f, tutorial.controlText.color.a);
     }
 

@@ -44,9 +44,9 @@ public class GoatsAndCameraTests : SceneTest
     {
         var goat = Goat();
         Engine.Step();
-        goat.GetComponent<Rigidbody2D>().velocity = new Vector2(8, 0);
+        goat.gameObject.SendMessage("OnTriggerStay2D", Trigger("BarkRight"));
         Enter(goat, Trigger("goatStopper"));
-        Assert.Equal((0f, "Idle_animation"), (Velocity(goat).x, Anim(goat).AnimationName));
+        Assert.Equal((0f, "Idle_animation", 0), (Velocity(goat).x, Anim(goat).AnimationName, goat.IsRunning));
         Enter(goat, Trigger("pushRight"));
         Assert.Equal(1, goat.IsRunning);
     }
@@ -99,7 +99,9 @@ public class GoatsAndCameraTests : SceneTest
         goal.goatsAtGoal = 1;
         Engine.Step();
         Assert.True(goal.gameVictory.activeSelf);
+        goal.gameVictory.SetActive(false);
         Seconds(1);
+        Assert.False(goal.gameVictory.activeSelf);
         Assert.Equal(-100f, Velocity(goal.fade.transform).x);
         Assert.False(dog.CanMove);
         Seconds(5.9f);

@@ -200,7 +200,7 @@ namespace UnityEngine
 
         internal static void StopCoroutine(IEnumerator body) => routines.RemoveAll(r => r.body == body);
 
-        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+        internal static void StopCoroutines(Component owner) => routines.RemoveAll(r => r.owner == owner);
 
         internal static void StopCoroutinesUnder(GameObject root) =>
             routines.RemoveAll(r => r.owner.destroyed || Under(r.owner.gameObject, root));
@@ -255,7 +255,7 @@ namespace UnityEngine
             {
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
-                routines.RemoveAll(r => r.owner == c);
+                StopCoroutines(c);
             }
             if (target is MonoBehaviour || target is GameObject) behaviours.RemoveAll(b => b.destroyed);
         }
